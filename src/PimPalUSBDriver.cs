@@ -29,20 +29,21 @@ namespace Gardezo.PimPalUSBDriver {
         String path = Path.GetDirectoryName(Context.Parameters["assemblypath"]);
         path = Path.Combine(path, "Driver");
 
-        Process process = new Process();
-        process.EnableRaisingEvents = false;
-        // Quotes keep a folder path containing spaces as one argument.
-        process.StartInfo.Arguments = "/LM /PATH \"" + path + "\"";
+        using(Process process = new Process()) {
+           process.EnableRaisingEvents = false;
+           // Quotes keep a folder path containing spaces as one argument.
+           process.StartInfo.Arguments = "/LM /PATH \"" + path + "\"";
 
-        // A 64-bit process, or a 32-bit one under WOW64 where Windows sets PROCESSOR_ARCHITEW6432,
-        // means 64-bit Windows, so the amd64 installer runs.
-        if(8 == IntPtr.Size || !String.IsNullOrEmpty(Environment.GetEnvironmentVariable("PROCESSOR_ARCHITEW6432")))
-            process.StartInfo.FileName = Path.Combine(path, "PimPalDriver-amd64");
-        else
-            process.StartInfo.FileName = Path.Combine(path, "PimPalDriver-x86.exe");
+           // A 64-bit process, or a 32-bit one under WOW64 where Windows sets PROCESSOR_ARCHITEW6432,
+           // means 64-bit Windows, so the amd64 installer runs.
+           if(8 == IntPtr.Size || !String.IsNullOrEmpty(Environment.GetEnvironmentVariable("PROCESSOR_ARCHITEW6432")))
+               process.StartInfo.FileName = Path.Combine(path, "PimPalDriver-amd64.exe");
+           else
+               process.StartInfo.FileName = Path.Combine(path, "PimPalDriver-x86.exe");
 
-        process.Start();
-        process.WaitForExit();
+           process.Start();
+           process.WaitForExit();
+        }
      }
 
      public override void Rollback(System.Collections.IDictionary savedState) {
